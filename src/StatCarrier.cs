@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 /// <summary>
 /// Static fields live through scene loads, so health is kept between the dungeon and combat scenes.
 /// </summary>
-public class StaticVariables : MonoBehaviour
+public class StatCarrier : MonoBehaviour
 {
     public static float SP1HP = 100;
     public static float SP2HP = 80;

@@ -1,0 +1,4 @@
+public class GlobalStatics
+{
+    public static bool zalrolioIsWorkingAndKnowsWhatHeIsDoing;
+}

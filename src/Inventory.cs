@@ -1,0 +1,6 @@
+/// <summary>
+/// The inventory window.
+/// </summary>
+public class Inventory : BaseWindow
+{
+}

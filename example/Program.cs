@@ -4,6 +4,7 @@ using System.Linq;
 using Spine.Unity;
 using TMPro;
 using UnityEngine;
+using UnityEngine.AI;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -120,6 +121,8 @@ public static class Program
         if (!go.activeSelf)
             return;
         string line = new string(' ', depth * 2) + go.name + " " + go.transform.position;
+        if (go.transform.localScale != Vector3.one)
+            line += " scale:" + go.transform.localScale;
         if (go.GetComponent<Button>() is Button button)
             line += " button:" + (button.interactable ? "on" : "off");
         if (go.GetComponent<Image>() is Image image)
@@ -130,6 +133,11 @@ public static class Program
             line += " text:\"" + tmp.text + "\"";
         if (go.GetComponent<SkeletonRenderer>()?.skeleton is Spine.Skeleton skeleton)
             line += " slots:" + string.Join(",", skeleton.Slots.Select(s => s.Name + "=" + (s.Attachment?.Name ?? "-")));
+        if (go.GetComponent<NavMeshAgent>() is NavMeshAgent agent)
+            line += agent.isStopped ? " agent:stopped" : " agent:moving";
+        string playing = string.Join(",", go.GetComponents<AudioSource>().Where(a => a.isPlaying).Select(a => a.clip.name));
+        if (playing.Length > 0)
+            line += " playing:" + playing;
         Console.WriteLine(line);
         foreach (Transform child in go.transform)
             Show(child.gameObject, depth + 1);

@@ -38,9 +38,8 @@ public class BattleField
                 {
                     continue;
                 }
-                // indexAct counts alive units from 0 while pos is shifted by the empty slots, so
-                // with fewer than three alive players this compares against an unshifted pos.
-                if (indexAct == pos)
+                // indexAct counts alive units from 0, so it is shifted by the empty back slots.
+                if (indexAct + 3 - GetNumAlivePlayerUnits() == pos)
                 {
                     return playerParty[i];
                 }
@@ -102,6 +101,8 @@ public class BattleField
             //slide over entire player party
             if (outsideIndex1 < 3)
             {
+                // Player positions are shifted by the empty back slots, as in GetUnitAtPos.
+                int offset = 3 - GetNumAlivePlayerUnits();
                 foreach (IUnit unit in playerParty)
                 {
                     if (unit.IsDead())
@@ -112,11 +113,11 @@ public class BattleField
                         continue;
                     }
 
-                    if (outsideIndex1 == externalPointer)
+                    if (outsideIndex1 == externalPointer + offset)
                     {
                         internalIndex1 = internalPointer;
                     }
-                    if (outsideIndex2 == externalPointer)
+                    if (outsideIndex2 == externalPointer + offset)
                     {
                         internalIndex2 = internalPointer;
                     }
@@ -129,9 +130,8 @@ public class BattleField
             }
             else
             {
-                // Enemy outside positions are compared as externalPointer plus the alive player
-                // count, while GetUnitAtPos and GetIndexOfAliveUnit place the first enemy at 3.
-                int offset = GetNumAlivePlayerUnits();
+                // The first enemy is at 3, as GetUnitAtPos and GetIndexOfAliveUnit place it.
+                int offset = 3;
 
                 //slide over entire enemy party
                 foreach (IUnit unit in enemyParty)

@@ -66,6 +66,11 @@ public class CombatState : IGameState
     {
         this.playerParty = playerParty;
         enemyParty = encounter.GetAllEnemysInOrder();
+        // The copies carry the asset's unset hp, so the enemies start at full health.
+        foreach (EnemyUnit enemy in enemyParty)
+        {
+            enemy.ResetUnit();
+        }
         Debug.LogWarning("positions are counted from left to right and start at 0 instead of 1. so 7 is the out most to the right");
         // The first attacker is read before any skipping, so this log can name an empty position.
         Debug.Log("started with attacker at pos: " + GetTurnOrder()[attackerTurnOrderIndex]);

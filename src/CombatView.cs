@@ -150,7 +150,7 @@ public class CombatView : MonoBehaviour
     {
         // Index goes through GetSlot, which matches by combat-state position, so a position with
         // no slot yields null and is skipped.
-        for (int i = 0; i < unitSlots.Count; i++)
+        for (int i = 0; i < MaxNumUnits; i++)
         {
             UpdateHealthBarFor(GetSlot(i));
             

@@ -34,12 +34,9 @@ public class PlayerParty : ScriptableObject
         return list;
     }
 
-    /// <summary>
-    /// Reads playerBack while the name says front; GetPlayerBack reads playerFront in the same way.
-    /// </summary>
     internal PlayerUnit GetPlayerFront()
     {
-        return playerBack?.GetCopy() as PlayerUnit;
+        return playerFront?.GetCopy() as PlayerUnit;
     }
 
     internal PlayerUnit GetPlayerMid()
@@ -49,7 +46,7 @@ public class PlayerParty : ScriptableObject
 
     internal PlayerUnit GetPlayerBack()
     {
-        return playerFront?.GetCopy() as PlayerUnit;
+        return playerBack?.GetCopy() as PlayerUnit;
     }
 
     /// <summary>

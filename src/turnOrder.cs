@@ -50,6 +50,10 @@ public class turnOrder : MonoBehaviour
     /// </summary>
     private void newTurn(List<float> characters) // recursively go through most to least speed
     {
+        if (characters.Count == 0)
+        {
+            return;
+        }
         topSpeed = characters[0];
 
         if (GameObject.Find("P1").GetComponent<characterSheet>().speed == topSpeed)
@@ -72,8 +76,6 @@ public class turnOrder : MonoBehaviour
         }
         else if (GameObject.Find("E1").GetComponent<characterSheet>().speed == topSpeed)
         {
-            // EnemyAttack_simple calls newTurn again before the RemoveAt below, so the list is
-            // still headed by this enemy's speed when that call runs.
             EnemyAttack_simple(characters);
             characters.RemoveAt(0);
         }
@@ -98,8 +100,6 @@ public class turnOrder : MonoBehaviour
             characters.RemoveAt(0);
         }
 
-        // There is no check for an empty list, and characters[0] throws once every entry has been
-        // removed.
         newTurn(characters);
     }
 
@@ -108,22 +108,18 @@ public class turnOrder : MonoBehaviour
         // Random.Range with int bounds excludes the upper bound, giving 0, 1 or 2 for P1, P2 and
         // P3.
         int targetNum = Random.Range(0, 3);
-        // A dead hero that is picked makes the enemy do nothing, and newTurn is not called from
-        // here.
+        // A dead hero that is picked makes the enemy do nothing.
         if (targetNum == 0 && GameObject.Find ("P1").GetComponent <characterSheet>().currentHP > 0)
         {
             GameObject.Find("P1").GetComponent<characterSheet>().currentHP -= 20;
-            newTurn(characters);
         }
         if (targetNum == 1 && GameObject.Find("P2").GetComponent<characterSheet>().currentHP > 0)
         {
             GameObject.Find("P2").GetComponent<characterSheet>().currentHP -= 20;
-            newTurn(characters);
         }
         if (targetNum == 2 && GameObject.Find("P3").GetComponent<characterSheet>().currentHP > 0)
         {
             GameObject.Find("P3").GetComponent<characterSheet>().currentHP -= 20;
-            newTurn(characters);
         }
     }
 }

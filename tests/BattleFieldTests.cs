@@ -1,19 +1,22 @@
 using System.Collections.Generic;
+using System.Linq;
 using Xunit;
 
 public class BattleFieldTests : GameTest
 {
-    static readonly Skill Hit = Attack("Hit", 1f, new[] { 0, 1, 2, 3, 4, 5, 6, 7 }, new[] { 0, 1, 2, 3, 4, 5, 6, 7 });
+    static BattleField Field(PlayerUnit[] players, params EnemyUnit[] enemies)
+    {
+        foreach (PlayerUnit p in players) p.ResetUnit();
+        foreach (EnemyUnit e in enemies) e.ResetUnit();
+        return new BattleField(players.ToList(), enemies.ToList());
+    }
 
     [Fact]
     public void PositionsPutPlayersFromTheBackAndEnemiesFromThree()
     {
-        PlayerUnit a = Player("A", 10, 1, Hit), b = Player("B", 10, 1, Hit), c = Player("C", 10, 1, Hit);
-        EnemyUnit x = Enemy("X", 10, 1, Hit), y = Enemy("Y", 10, 1, Hit);
-        foreach (PlayerUnit p in new[] { a, b, c }) p.ResetUnit();
-        x.ResetUnit();
-        y.ResetUnit();
-        var field = new BattleField(new List<PlayerUnit> { a, b, c }, new List<EnemyUnit> { x, y });
+        PlayerUnit a = Player("A", 10, 1, Hit), c = Player("C", 10, 1, Hit);
+        EnemyUnit x = Enemy("X", 10, 1, Poke), y = Enemy("Y", 10, 1, Poke);
+        BattleField field = Field(new[] { a, Player("B", 10, 1, Hit), c }, x, y);
 
         Assert.Same(a, field.GetUnitAtPos(0));
         Assert.Same(c, field.GetUnitAtPos(2));
@@ -27,20 +30,36 @@ public class BattleFieldTests : GameTest
     [Fact]
     public void TurnOrderIsFastestFirstAndEqualSpeedsKeepListOrder()
     {
-        PlayerUnit slow = Player("Slow", 10, 2, Hit), fast = Player("Fast", 10, 9, Hit), same = Player("Same", 10, 5, Hit);
-        EnemyUnit sameEnemy = Enemy("SameEnemy", 10, 5, Hit), fastest = Enemy("Fastest", 10, 12, Hit);
-        foreach (PlayerUnit p in new[] { slow, fast, same }) p.ResetUnit();
-        sameEnemy.ResetUnit();
-        fastest.ResetUnit();
-        var field = new BattleField(new List<PlayerUnit> { slow, fast, same }, new List<EnemyUnit> { sameEnemy, fastest });
+        BattleField field = Field(new[] { Player("Slow", 10, 2, Hit), Player("Fast", 10, 9, Hit), Player("Same", 10, 5, Hit) },
+            Enemy("SameEnemy", 10, 5, Poke), Enemy("Fastest", 10, 12, Poke));
 
         Assert.Equal(new List<int> { 4, 1, 2, 3, 0 }, field.GetTurnOrder());
     }
 
     [Fact]
+    public void AfterAPlayerDiesPositionsAndSwapsStayShifted()
+    {
+        PlayerUnit dead = Player("Dead", 50, 1, Hit);
+        BattleField field = Field(new[] { dead, Player("Mid", 50, 1, Hit), Player("Front", 50, 1, Hit) }, Enemy("A", 30, 1, Poke), Enemy("B", 30, 1, Poke));
+        dead.TakeDamage(100);
+
+        Assert.Equal("Mid", field.GetUnitAtPos(1).Getname());
+        Assert.Equal("Front", field.GetUnitAtPos(2).Getname());
+        Assert.Null(field.GetUnitAtPos(0));
+
+        field.SwapUnits(1, 2);
+        field.SwapUnits(3, 4);
+
+        Assert.Equal("Front", field.GetUnitAtPos(1).Getname());
+        Assert.Equal("Mid", field.GetUnitAtPos(2).Getname());
+        Assert.Equal("B", field.GetUnitAtPos(3).Getname());
+        Assert.Equal("A", field.GetUnitAtPos(4).Getname());
+    }
+
+    [Fact]
     public void DotsDealDamageCountDownAndDropWhenSpent()
     {
-        EnemyUnit unit = Enemy("X", 50, 1, Hit);
+        EnemyUnit unit = Enemy("X", 50, 1, Poke);
         unit.ResetUnit();
         unit.AddDoT(new DoT(3, 1));
         unit.AddDoT(new DoT(5, 2));

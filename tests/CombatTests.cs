@@ -249,29 +249,6 @@ public class CombatTests : GameTest
     }
 
     [Fact]
-    public void AfterAPlayerDiesPositionsAndSwapsStayShifted()
-    {
-        var units = new[] { Player("Dead", 50, 1, Hit), Player("Mid", 50, 1, Hit), Player("Front", 50, 1, Hit) }.ToList();
-        units.ForEach(u => u.ResetUnit());
-        units[0].TakeDamage(100);
-        var enemies = new[] { Enemy("A", 30, 1, Poke), Enemy("B", 30, 1, Poke) }.ToList();
-        enemies.ForEach(e => e.ResetUnit());
-        var field = new BattleField(units, enemies);
-
-        Assert.Equal("Mid", field.GetUnitAtPos(1).Getname());
-        Assert.Equal("Front", field.GetUnitAtPos(2).Getname());
-        Assert.Null(field.GetUnitAtPos(0));
-
-        field.SwapUnits(1, 2);
-        field.SwapUnits(3, 4);
-
-        Assert.Equal("Front", field.GetUnitAtPos(1).Getname());
-        Assert.Equal("Mid", field.GetUnitAtPos(2).Getname());
-        Assert.Equal("B", field.GetUnitAtPos(3).Getname());
-        Assert.Equal("A", field.GetUnitAtPos(4).Getname());
-    }
-
-    [Fact]
     public void LastEnemysBarMovesWithAPlayerSlotEmpty()
     {
         Battle(Party(null, Player("Hero", 50, 9, Hit), Player("Other", 50, 8, Hit)), Foes(Enemy("First", 30, 1, Poke), Enemy("Last", 30, 1, Poke)));

@@ -39,7 +39,6 @@ public static class CombatScene
         CombatModel model = combat.AddComponent<CombatModel>();
         model.debugStartingPlayerParty = party;
         model.debugStartingEncounter = encounter;
-        combat.AddComponent<MessageRepeater>();
 
         CombatView view = combat.GetComponent<CombatView>();
         view.ClickablePrefab = Host.Prefab("Clickable");

@@ -19,11 +19,11 @@ namespace Spine
     public class Skin
     {
         public string Name { get; }
-        public readonly Dictionary<(int, string), Attachment> Attachments = new Dictionary<(int, string), Attachment>();
+        readonly Dictionary<(int, string), Attachment> attachments = new Dictionary<(int, string), Attachment>();
 
         public Skin(string name) => Name = name;
 
-        public void AddAttachment(int slotIndex, string name, Attachment attachment) => Attachments[(slotIndex, name)] = attachment;
+        public void AddAttachment(int slotIndex, string name, Attachment attachment) => attachments[(slotIndex, name)] = attachment;
     }
 
     public class SkeletonData

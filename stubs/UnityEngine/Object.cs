@@ -111,20 +111,8 @@ namespace UnityEngine
                         f.SetValue(c, mapped);
                     else if (value is Events.UnityEvent e)
                         f.SetValue(c, e.Copy());
-                    else if (value is Object[] array)
-                        f.SetValue(c, array.Select(a => a != null && map.TryGetValue(a, out Object m) ? m : a).ToArray().CastTo(f.FieldType));
                 }
             }
-        }
-    }
-
-    static class ArrayExtensions
-    {
-        public static object CastTo(this Object[] items, Type arrayType)
-        {
-            Array result = Array.CreateInstance(arrayType.GetElementType(), items.Length);
-            Array.Copy(items, result, items.Length);
-            return result;
         }
     }
 

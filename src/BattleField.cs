@@ -176,16 +176,14 @@ public class BattleField
             // indices share a side.
             if (outsideIndex2 < 3)
             {
-                // Both slots receive copies from GetCopy, so references held elsewhere to the old
-                // unit objects no longer point into this list afterwards.
-                IUnit hold = playerParty[internalIndex1].GetCopy();
-                playerParty[internalIndex1] = playerParty[internalIndex2].GetCopy();
+                IUnit hold = playerParty[internalIndex1];
+                playerParty[internalIndex1] = playerParty[internalIndex2];
                 playerParty[internalIndex2] = hold;
             }
             else
             {
-                IUnit hold = enemyParty[internalIndex1].GetCopy();
-                enemyParty[internalIndex1] = enemyParty[internalIndex2].GetCopy();
+                IUnit hold = enemyParty[internalIndex1];
+                enemyParty[internalIndex1] = enemyParty[internalIndex2];
                 enemyParty[internalIndex2] = hold;
             }
 

@@ -104,6 +104,7 @@ public class CombatTests : GameTest
     public void MoveSwapsWithANeighbourOnlyAndEndsTheTurn()
     {
         Battle(Party(Player("Back", 50, 1, Hit), Player("Mid", 50, 2, Hit), Player("Front", 50, 9, Hit)), Foes(Enemy("Foe", 30, 3, Poke)));
+        State.GetPlayerParty()[2].AddDoT(new DoT(4, 2));
 
         Click("Move");
         Click("Back(Clone)");
@@ -115,6 +116,7 @@ public class CombatTests : GameTest
         Assert.Equal("Front", State.GetUnit(1).Getname());
         Assert.Equal("Mid", State.GetUnit(2).Getname());
         Assert.Equal("Mid", State.GetSelectedAttacker().Getname());
+        Assert.Equal(1, State.GetUnit(1).GetNumDots());
         Assert.Equal("Front(Clone)", View.GetSlot(1).GetVisualInstance().name);
         Assert.Equal(660f, View.GetSlot(1).GetInstance().transform.position.x);
     }
@@ -220,9 +222,9 @@ public class CombatTests : GameTest
     }
 
     [Fact]
-    public void PushMovesTheTargetBackAndAreaHitsItsNeighbours()
+    public void PushMovesTheTargetBackWithItsHitAndAreaHitsItsNeighbours()
     {
-        Skill push = Attack("Push", 1f, Players, Enemies, "pushDistance", 1);
+        Skill push = Attack("Push", 1f, Players, Enemies, "pushDistance", 1, "dotTurns", 2, "dotDamageModifier", 4f);
         Skill blast = Attack("Blast", 1f, Players, Enemies, "aoeRadius", 1);
         Battle(Party(null, Player("Blaster", 50, 8, blast), Player("Pusher", 50, 9, push)),
             Foes(Enemy("A", 30, 1, Poke), Enemy("B", 30, 1, Poke), Enemy("C", 30, 1, Poke)));
@@ -232,10 +234,12 @@ public class CombatTests : GameTest
         Assert.Equal("B", State.GetUnit(3).Getname());
         Assert.Equal("A", State.GetUnit(4).Getname());
         Assert.Equal("A(Clone)", View.GetSlot(4).GetVisualInstance().name);
+        Assert.Equal(20, State.GetUnit(4).GetHp());
+        Assert.Equal(1, State.GetUnit(4).GetNumDots());
 
         Click("Skill1");
         ClickAt(4);
-        Assert.Equal(new double[] { 20, 20, 20 }, new[] { 3, 4, 5 }.Select(p => State.GetUnit(p).GetHp()));
+        Assert.Equal(new double[] { 20, 6, 20 }, new[] { 3, 4, 5 }.Select(p => State.GetUnit(p).GetHp()));
     }
 
     [Fact]

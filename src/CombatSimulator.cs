@@ -152,9 +152,7 @@ class CombatSimulator
                             Debug.LogWarning("# Dev print #  the target now has " + defender.GetHp().ToString("f1") + " or " +
                                 (defender.GetHPPercent() * 100).ToString("f1") + "% health left");
 
-                            // The message carries the damage before protection, not the amount
-                            // actually taken.
-                            logs.Add(new Message.Attacked(AoEpos, realPossibleDamage, critical));
+                            logs.Add(new Message.Attacked(AoEpos, finalDamage_, critical));
                         }
                         else
                         {

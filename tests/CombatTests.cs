@@ -196,7 +196,7 @@ public class CombatTests : GameTest
         Click("Skill1");
         Click("Armored(Clone)");
         Assert.Equal(90, State.GetEnemyParty()[0].GetHp());
-        Assert.Equal("20.0", Number("Armored", "HitEffect"));
+        Assert.Equal("10.0", Number("Armored", "HitEffect"));
         Click("Skill1");
         Click("Armored(Clone)");
         Assert.True(Shows("Armored", "MissEffect"));

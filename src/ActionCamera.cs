@@ -14,6 +14,8 @@ public class ActionCamera : MonoBehaviour
 
     private Vector3 attackerStartPosition;
     private Vector3[] defenderStartPosition = new Vector3[5];
+    private bool attackerAway;
+    private bool[] defendersAway = new bool[5];
 
     /// <summary>
     /// Each call moves the actor by at most movementSpeed, so reaching the anchor takes repeated
@@ -35,9 +37,13 @@ public class ActionCamera : MonoBehaviour
             enemyUnit.SetAppearancePrefab(enemyUnit.GetAttackPose());
         }
 
-        // The start position is overwritten on every call, so repeated calls during the approach
-        // store the latest position rather than the original one.
-        attackerStartPosition = actor.transform.position;
+        // The start position is taken at the first step of an approach and kept until the actor
+        // is back there.
+        if (!attackerAway)
+        {
+            attackerStartPosition = actor.transform.position;
+        }
+        attackerAway = true;
         actor.transform.position = Vector2.MoveTowards(actor.transform.position, attackerPosition.transform.position, movementSpeed);
     }
 
@@ -57,7 +63,11 @@ public class ActionCamera : MonoBehaviour
 
 
         // index must be within 0 to 4 to match the five-element arrays; other values throw.
-        defenderStartPosition[index] = actor.transform.position;
+        if (!defendersAway[index])
+        {
+            defenderStartPosition[index] = actor.transform.position;
+        }
+        defendersAway[index] = true;
         actor.transform.position = Vector2.MoveTowards(actor.transform.position, defenderPositions[index].transform.position, movementSpeed);
     }
 
@@ -77,6 +87,7 @@ public class ActionCamera : MonoBehaviour
         }
 
         actor.transform.position = Vector2.MoveTowards(actor.transform.position, attackerStartPosition, movementSpeed);
+        attackerAway &= (Vector2)actor.transform.position != (Vector2)attackerStartPosition;
     }
 
     public void DefenderReturnToStartLocation(GameObject actor, int index)
@@ -96,5 +107,6 @@ public class ActionCamera : MonoBehaviour
         // Uses the start position saved by MoveToDefenderPosition for the same index; an index
         // never moved before returns toward the zero vector.
         actor.transform.position = Vector2.MoveTowards(actor.transform.position, defenderStartPosition[index], movementSpeed);
+        defendersAway[index] &= (Vector2)actor.transform.position != (Vector2)defenderStartPosition[index];
     }
 }

@@ -84,19 +84,30 @@ public class InventoryTests : GameTest
         stage.attackerPosition.transform.position = new Vector3(10, 0);
         stage.defenderPositions[1] = new GameObject("DefenderAnchor");
         stage.defenderPositions[1].transform.position = new Vector3(0, -10);
-        stage.movementSpeed = 4;
+        stage.movementSpeed = 2;
         var attacker = new GameObject("Attacker");
         var defender = new GameObject("Defender");
 
-        stage.MoveToAttackerPosition(attacker);
-        stage.MoveToDefenderPosition(defender, 1);
-        Assert.Equal(new Vector3(4, 0), attacker.transform.position);
-        Assert.Equal(new Vector3(0, -4), defender.transform.position);
+        for (int i = 0; i < 5; i++)
+        {
+            stage.MoveToAttackerPosition(attacker);
+            stage.MoveToDefenderPosition(defender, 1);
+        }
+        Assert.Equal(new Vector3(10, 0), attacker.transform.position);
+        Assert.Equal(new Vector3(0, -10), defender.transform.position);
 
-        stage.AttackerReturnToStartLocation(attacker);
-        stage.DefenderReturnToStartLocation(defender, 1);
+        for (int i = 0; i < 8; i++)
+        {
+            stage.AttackerReturnToStartLocation(attacker);
+            stage.DefenderReturnToStartLocation(defender, 1);
+        }
         Assert.Equal(Vector3.zero, attacker.transform.position);
         Assert.Equal(Vector3.zero, defender.transform.position);
+
+        attacker.transform.position = new Vector3(10, 4);
+        stage.MoveToAttackerPosition(attacker);
+        stage.AttackerReturnToStartLocation(attacker);
+        Assert.Equal(new Vector3(10, 4), attacker.transform.position);
     }
 
     [Fact]

@@ -133,6 +133,7 @@ public class CombatView : MonoBehaviour
         {
             ReplaceCharacter(unitSlot);
         }
+        UpdateHealthBars(combatState);
     }
 
     private bool UnitSlotIsDead(UnitSlot slot)

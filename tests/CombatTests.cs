@@ -236,6 +236,7 @@ public class CombatTests : GameTest
         Assert.Equal("A(Clone)", View.GetSlot(4).GetVisualInstance().name);
         Assert.Equal(20, State.GetUnit(4).GetHp());
         Assert.Equal(1, State.GetUnit(4).GetNumDots());
+        Assert.Equal(20f / 30f, View.GetSlot(4).GetHealthBar().GetComponentInChildren<Image>().fillAmount, 3);
 
         Click("Skill1");
         ClickAt(4);

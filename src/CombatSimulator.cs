@@ -113,17 +113,17 @@ class CombatSimulator
                         // before crit and protection.
                         float realPossibleDamage = (possibleAttack + pureAttack) * pureAttackMod;
 
-                        // A heal's random part can outweigh its negative base; the result is
-                        // clamped to zero so a heal never damages.
-                        if (isPureHeal && realPossibleDamage > 0)
-                            realPossibleDamage = 0;
-
                         // A crit adds the maximum roll on top: with possible 4, base 3, modifier
                         // 1.5 it adds 10.5.
                         float critMaxDamage_ = (skill.GetPossibleAttackModifier() + pureAttack) * pureAttackMod;
 
                         if (critical)
                             realPossibleDamage += critMaxDamage_;
+
+                        // A heal's random part or crit can outweigh its negative base; the result
+                        // is clamped to zero so a heal never damages.
+                        if (isPureHeal && realPossibleDamage > 0)
+                            realPossibleDamage = 0;
 
                         // DoT is attached on every landed hit, including heals, and before the
                         // damage check.

@@ -210,7 +210,7 @@ public class CombatTests : GameTest
     [Fact]
     public void HealIsClampedAtZeroAndNeverDamages()
     {
-        Skill weak = Attack("WeakMend", -0.01f, Players, Players, "dotDamageModifier", 0f, "possibleAttackModifier", 100f);
+        Skill weak = Attack("WeakMend", -0.01f, Players, Players, "dotDamageModifier", 0f, "possibleAttackModifier", 100f, "critChance", 1f);
         Battle(Party(null, Player("Hurt", 50, 1, Hit), Player("Healer", 50, 9, weak)), Foes(Enemy("Foe", 30, 2, Poke)));
         State.GetPlayerParty()[0].TakeDamage(20);
 

@@ -155,10 +155,10 @@ public class CombatState : IGameState
 
     public Item GetSelectedItem()
     {
-        // Skill index 0 picks the first item, any other index the second. With fewer than two
-        // items the first is always used, and an empty list throws.
+        // The item is the one GetSelectedItemIndex names. With fewer than two items the first is
+        // always used, and an empty list throws.
         List<Item> allItems = GetCurrentBattleField().GetUnitAtPos(attackerPos).GetAllItems();
-        if (GetSelectedSkillIndex() == 0 || allItems.Count < 2)
+        if (GetSelectedItemIndex() == 0 || allItems.Count < 2)
         {
             return allItems[0];
         }
@@ -252,12 +252,12 @@ public class CombatState : IGameState
     public bool CanAttack(int target)
     {
         Skill selectedSkill = GetSelectedSkill();
-        return GetCurrentBattleField().IsPosWithinMe(target) && selectedSkill.IsValidFromPos(attackerPos) && selectedSkill.IsValidForPos(target);
+        return GetCurrentBattleField().IsPosWithinMe(target) && selectedSkill != null && selectedSkill.IsValidFromPos(attackerPos) && selectedSkill.IsValidForPos(target);
     }
 
     /// <summary>
     /// Advances to the next attacker and applies its damage over time. If that kills it, the method
-    /// recurses so the turn moves on, and only the first unit's DoT log is returned.
+    /// recurses so the turn moves on, and the DoT logs of every unit reached are returned.
     /// </summary>
     public List<Message.IMessage> EndTurn()
     {
@@ -287,7 +287,7 @@ public class CombatState : IGameState
             additionalLogs.Add(new Message.DotApplied(GetSelectedAttackerPosition(), dotDamage));
             if (up.IsDead())
             {
-                EndTurn();
+                additionalLogs.AddRange(EndTurn());
                 return additionalLogs;
             }
         }

@@ -79,9 +79,9 @@ public class BattleField
     {
         bool sameSide = true;
         Debug.Log("keep the line below only if units are supposed to stay on theyr respective sides");
-        // Both positions are looked up before the range check below, so an out-of-range index
-        // returns null here and the IsPlayerUnit call throws.
-        sameSide = (GetUnitAtPos(outsideIndex1).IsPlayerUnit() == GetUnitAtPos(outsideIndex2).IsPlayerUnit());
+        // Both positions are looked up before the range check below; an empty one gives null,
+        // which the range check then refuses.
+        sameSide = (GetUnitAtPos(outsideIndex1)?.IsPlayerUnit() == GetUnitAtPos(outsideIndex2)?.IsPlayerUnit());
 
         // verify both indecies have a counterpart in the battlefield class and that they are on the same side, maybe verify the indecies even exist.
         if (IsPosWithinMe(outsideIndex1) && IsPosWithinMe(outsideIndex2) && sameSide)

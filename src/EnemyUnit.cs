@@ -29,8 +29,8 @@ public class EnemyUnit : ScriptableObject, IUnit
     [SerializeField] Item p_item1Prefab;
 
     /// <summary>
-    /// Builds a fresh instance from the given values; deathPose and currentDots are not passed, so
-    /// a copy keeps the default list and no death pose.
+    /// Builds a fresh instance from the given values and this unit's death pose; currentDots are
+    /// not passed, so a copy keeps the default list.
     /// </summary>
     EnemyUnit Constructor(GameObject apearance, GameObject idlePose, GameObject attackPose, GameObject defensePose, string p_name, double p_hp, double p_maxHp, double p_baseDamage, double p_initiative, double p_accuracy, double p_dodgeModifier, double p_baseDefenceModifier, Item p_item1Prefab)
     {
@@ -39,6 +39,7 @@ public class EnemyUnit : ScriptableObject, IUnit
         ret.idlePose = idlePose;
         ret.attackPose = attackPose;
         ret.defensePose = defensePose;
+        ret.deathPose = deathPose;
 
         ret.p_name = p_name;
         ret.p_hp = p_hp;

@@ -82,7 +82,7 @@ public class UnitSlot
     public void UpdateInfo(IUnit unit)
     {
         // Marks the visual for rebuild when the slot gets a different unit or its unit has died.
-        if (this.unit != unit || unit.IsDead()) outDatedVisual = true;
+        if (this.unit != unit || unit?.IsDead() == true) outDatedVisual = true;
         this.unit = unit;
     }
 

@@ -91,7 +91,7 @@ public abstract class MessageRecieverBase : MonoBehaviour
         Animator anima = effectInstance.GetComponentInChildren<Animator>();
         if (anima != null)
         {
-            int current = (anima.GetCurrentAnimatorStateInfo(0).tagHash);
+            int current = (anima.GetCurrentAnimatorStateInfo(0).fullPathHash);
             anima.Play(current, 0, 0);
         }
     }

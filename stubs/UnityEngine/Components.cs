@@ -41,14 +41,14 @@ namespace UnityEngine
 
     public struct AnimatorStateInfo
     {
-        public int tagHash;
+        public int fullPathHash;
     }
 
     public class Animator : Behaviour
     {
         int state;
 
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { tagHash = state };
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { fullPathHash = state };
         public void Play(int stateNameHash, int layer, float normalizedTime) => state = stateNameHash;
     }
 

@@ -182,7 +182,7 @@ public class CombatModel : MonoBehaviour
                 combatState.SwapUnits(myIndex, i);
                 moveMode = false;
                 GetComponent<CombatView>().UpdateUnitPositions();
-                SkipTurn();
+                SkipTurn(true);
             }
         }
 
@@ -191,8 +191,8 @@ public class CombatModel : MonoBehaviour
 
     public void SkipTurn(bool autmatic = false)
     {
-        // SkipTurn is called without automatic from the swap, so a swap with queued messages still
-        // pending ends without advancing the turn.
+        // A skip waits until the repeater has played all queued messages; the swap passes
+        // automatic, since it has already moved the units.
         if (GetComponent<MessageRepeater>().GetLogLength() <= 0 | autmatic)
         {
             if (!IsCombatDone())
@@ -334,11 +334,11 @@ public class CombatModel : MonoBehaviour
         int selectedSkill;
         KeyValuePair<int, List<int>> selectedMove;
 
-        // With no skill reaching a valid target the enemy does nothing and the turn does not
-        // advance here.
+        // With no skill reaching a valid target the enemy skips its turn.
         if(Skills.Count <= 0)
         {
             //Skip!
+            SkipTurn(true);
             return;
         }
 

@@ -245,10 +245,10 @@ public class CombatView : MonoBehaviour
 
                     if (slot.Prefab != null && ClickablePrefab != null)
                     {
-                        // The new object is created under the clickable's parent at the
-                        // clickable's position, then stored as the slot's visual instance.
+                        // The new object is created under the clickable at the clickable's
+                        // position, then stored as the slot's visual instance.
                         UnityEngine.Transform clickableTransform = slot.GetInstance().transform;
-                        UnityEngine.Transform parent = clickableTransform.parent;
+                        UnityEngine.Transform parent = clickableTransform;
 
                         UnityEngine.GameObject clickableInstance = (UnityEngine.GameObject)
                             UnityEngine.GameObject.Instantiate(slot.Prefab, parent);

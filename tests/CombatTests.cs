@@ -118,7 +118,12 @@ public class CombatTests : GameTest
         Assert.Equal("Mid", State.GetSelectedAttacker().Getname());
         Assert.Equal(1, State.GetUnit(1).GetNumDots());
         Assert.Equal("Front(Clone)", View.GetSlot(1).GetVisualInstance().name);
+        Assert.Same(View.GetSlot(1).GetInstance().transform, View.GetSlot(1).GetVisualInstance().transform.parent);
         Assert.Equal(660f, View.GetSlot(1).GetInstance().transform.position.x);
+
+        Assert.True(Program.Click("Move"));
+        ClickAt(1);
+        Assert.Equal("Back", State.GetSelectedAttacker().Getname());
     }
 
     [Fact]
@@ -133,7 +138,7 @@ public class CombatTests : GameTest
     }
 
     [Fact]
-    public void EnemyTurnHitsAValidTargetAndHandsThePartyOn()
+    public void EnemyTurnHitsAValidTargetOrSkipsAndHandsThePartyOn()
     {
         Skill claw = Attack("Claw", 1f, Enemies, new[] { 2 });
         Battle(Party(null, Player("Safe", 50, 1, Hit), Player("Front", 50, 2, Hit)), Foes(Enemy("Foe", 30, 9, claw)));
@@ -142,6 +147,10 @@ public class CombatTests : GameTest
         Assert.Equal(40, State.GetPlayerParty()[1].GetHp());
         Assert.Equal(40, CombatModel.startingPlayerParty.playerMid.GetHp());
         Assert.Equal("Front", State.GetSelectedAttacker().Getname());
+
+        Fresh();
+        Battle(Party(null, null, Player("Hero", 50, 1, Hit)), Foes(Enemy("Foe", 30, 9, Attack("Far", 1f, Enemies, new[] { 0 }))));
+        Assert.Equal("Hero", State.GetSelectedAttacker().Getname());
     }
 
     [Fact]

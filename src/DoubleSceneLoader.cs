@@ -34,6 +34,8 @@ public class DoubleSceneLoader : MonoBehaviour
     {
         yield return new WaitForSeconds(.5f);
         SceneManager.LoadScene(sceneName, LoadSceneMode.Additive);
+        // The load completes in the next frame; only then can the scene become active.
+        yield return null;
         SceneManager.SetActiveScene(SceneManager.GetSceneByName("turnBasedCombatScene"));
 
     }

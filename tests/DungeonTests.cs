@@ -28,11 +28,8 @@ public class DungeonTests : GameTest
     {
         StartFight();
         Assert.True(SceneManager.GetSceneByName(DungeonScene.Battle).isLoaded);
-        Assert.Equal(DungeonScene.Name, SceneManager.GetActiveScene().name);
-        Assert.NotNull(GameObject.Find("Player"));
-
-        Program.Pass(1);
         Assert.Equal(DungeonScene.Battle, SceneManager.GetActiveScene().name);
+        Assert.NotNull(GameObject.Find("Player"));
 
         Object.FindObjectOfType<DoubleSceneLoader>().Unload(DungeonScene.Battle);
         Program.Pass(1);

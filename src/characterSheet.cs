@@ -307,6 +307,8 @@ public class characterSheet : MonoBehaviour {
         // Subtracting a negative damage value adds health; the Update clamp then keeps it at or
         // below MaxHP.
         currentHP = currentHP - canvas.GetComponent<ButtonCommunicator>().damage;
+        // Initiative resumes before the checks below, so a victory or game over stops it for good.
+        resumeInitiativeSpeed();
         if(currentHP <= 0){
             // Only when all three heroes are down does the game-over cue play and initiative stop
             // for good.
@@ -348,15 +350,13 @@ public class characterSheet : MonoBehaviour {
         E1.GetComponent<characterSheet>().turnIndicator.SetActive(false); E2.GetComponent<characterSheet>().turnIndicator.SetActive(false); E3.GetComponent<characterSheet>().turnIndicator.SetActive(false); 
         E4.GetComponent<characterSheet>().turnIndicator.SetActive(false); E5.GetComponent<characterSheet>().turnIndicator.SetActive(false);
 
-        // Turn cleanup runs last so initiative resumes only after the acting hero's state is
-        // cleared.
         turnOver();
-        resumeInitiativeSpeed();
     }
 
     /// <summary>
     /// Enemy action after a pause: deals a flat 15 damage to whichever hero stands in slot3, the
-    /// hero rank nearest the enemies, then resumes initiative.
+    /// hero rank nearest the enemies, then resumes initiative, or stops it for good once every hero
+    /// is down.
     /// </summary>
     IEnumerator Wait(float seconds) {
         Debug.LogWarning("meep - 1 for " + seconds);
@@ -372,6 +372,11 @@ public class characterSheet : MonoBehaviour {
         if(P3Pos == P1.GetComponent<characterSheet>().slot3pos){ P3.GetComponent<characterSheet>().currentHP = P3.GetComponent<characterSheet>().currentHP - 15; }
         FindObjectOfType<AudioManager>().Play("MeleeHit1");
         resumeInitiativeSpeed();
+        if(P1.GetComponent<characterSheet>().currentHP <= 0 && P2.GetComponent<characterSheet>().currentHP <= 0 && P3.GetComponent<characterSheet>().currentHP <= 0){
+            FindObjectOfType<AudioManager>().Play("GameOver");
+            FindObjectOfType<AudioManager>().Stop("Theme");
+            stopInitiativeForAll();
+        }
         turnIndicator.SetActive(false);
         turnOver();
         

@@ -141,6 +141,17 @@ public class DungeonTests : GameTest
         Assert.True(Playing("GameOver"));
         Assert.False(Playing("Theme"));
         Assert.True(SceneManager.GetSceneByName(DungeonScene.Battle).isLoaded);
+        Assert.All(new[] { "E1", "E2", "E3", "E4", "E5" }, e => Assert.Equal(0, Sheet(e).initiativeGain));
+
+        Fresh();
+        StartFight();
+        Sheet("P1").currentHP = Sheet("P2").currentHP = 0;
+        Sheet("P3").currentHP = 10;
+        Click("Attack");
+        Click("E1");
+        Program.Pass(2);
+        Assert.True(Playing("GameOver"));
+        Assert.All(new[] { "E1", "E2", "E3", "E4", "E5" }, e => Assert.Equal(0, Sheet(e).initiativeGain));
     }
 
     [Fact]

@@ -7,6 +7,7 @@ using UnityEngine;
 public class turnOrder : MonoBehaviour
 {
     private float topSpeed;
+    private List<GameObject> hadTurn = new List<GameObject>();
     public GameObject p1Skills, p2Skills, p3Skills;
 
     // Start is called before the first frame update
@@ -41,12 +42,13 @@ public class turnOrder : MonoBehaviour
         characterSpeeds.Sort();
         characterSpeeds.Reverse();
         topSpeed = characterSpeeds[0];
+        hadTurn.Clear();
       newTurn(characterSpeeds);
     }
 
     /// <summary>
-    /// Characters are matched by speed value, so when two share a speed the first in the P1 to E5
-    /// check order wins every time and the other is never found.
+    /// Characters are matched by speed value; of those sharing a speed, the first in the P1 to E5
+    /// check order that has not had its turn this round goes next.
     /// </summary>
     private void newTurn(List<float> characters) // recursively go through most to least speed
     {
@@ -56,51 +58,62 @@ public class turnOrder : MonoBehaviour
         }
         topSpeed = characters[0];
 
-        if (GameObject.Find("P1").GetComponent<characterSheet>().speed == topSpeed)
+        if (IsNext("P1"))
         {
             GameObject.Find("P1").GetComponent<characterSheet>().yourTurn = true;
             p1Skills.SetActive(true);
             characters.RemoveAt(0);
         }
-        else if (GameObject.Find("P2").GetComponent<characterSheet>().speed == topSpeed)
+        else if (IsNext("P2"))
         {
             GameObject.Find("P2").GetComponent<characterSheet>().yourTurn = true;
             p2Skills.SetActive(true);
             characters.RemoveAt(0);
         }
-        else if (GameObject.Find("P3").GetComponent<characterSheet>().speed == topSpeed)
+        else if (IsNext("P3"))
         {
             GameObject.Find("P3").GetComponent<characterSheet>().yourTurn = true;
             p3Skills.SetActive(true);
             characters.RemoveAt(0);
         }
-        else if (GameObject.Find("E1").GetComponent<characterSheet>().speed == topSpeed)
+        else if (IsNext("E1"))
         {
             EnemyAttack_simple(characters);
             characters.RemoveAt(0);
         }
-        else if (GameObject.Find("E2").GetComponent<characterSheet>().speed == topSpeed)
+        else if (IsNext("E2"))
         {
             EnemyAttack_simple(characters);
             characters.RemoveAt(0);
         }
-        else if (GameObject.Find("E3").GetComponent<characterSheet>().speed == topSpeed)
+        else if (IsNext("E3"))
         {
             EnemyAttack_simple(characters);
             characters.RemoveAt(0);
         }
-        else if (GameObject.Find("E4").GetComponent<characterSheet>().speed == topSpeed)
+        else if (IsNext("E4"))
         {
             EnemyAttack_simple(characters);
             characters.RemoveAt(0);
         }
-        else if (GameObject.Find("E5").GetComponent<characterSheet>().speed == topSpeed)
+        else if (IsNext("E5"))
         {
             EnemyAttack_simple(characters);
             characters.RemoveAt(0);
         }
 
         newTurn(characters);
+    }
+
+    private bool IsNext(string name)
+    {
+        GameObject character = GameObject.Find(name);
+        if (character.GetComponent<characterSheet>().speed != topSpeed || hadTurn.Contains(character))
+        {
+            return false;
+        }
+        hadTurn.Add(character);
+        return true;
     }
 
     public void EnemyAttack_simple(List<float> characters)

@@ -182,6 +182,7 @@ public class DungeonTests : GameTest
         order.p1Skills = Sheet("P1").P1Skills;
         order.p2Skills = Sheet("P1").P2Skills;
         order.p3Skills = Sheet("P1").P3Skills;
+        Sheet("P2").speed = Sheet("P1").speed;
         float before = Sheet("P1").currentHP + Sheet("P2").currentHP + Sheet("P3").currentHP;
 
         order.newRound();

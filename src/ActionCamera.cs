@@ -23,15 +23,15 @@ public class ActionCamera : MonoBehaviour
     /// </summary>
     public void MoveToAttackerPosition(GameObject actor)
     {
-        // The pose is read from components on this camera's own GameObject, not on actor; on a
-        // camera without unit components nothing changes.
-        PlayerUnit playerUnit = GetComponent<PlayerUnit>();
+        // The pose is set on the unit components of the actor; an actor without them keeps its
+        // appearance.
+        PlayerUnit playerUnit = actor.GetComponent<PlayerUnit>();
         if (null != playerUnit)
         {
             playerUnit.SetAppearancePrefab(playerUnit.GetAttackPose());
         }
 
-        EnemyUnit enemyUnit = GetComponent<EnemyUnit>();
+        EnemyUnit enemyUnit = actor.GetComponent<EnemyUnit>();
         if (null != enemyUnit)
         {
             enemyUnit.SetAppearancePrefab(enemyUnit.GetAttackPose());
@@ -49,13 +49,13 @@ public class ActionCamera : MonoBehaviour
 
     public void MoveToDefenderPosition(GameObject actor, int index)
     {
-        PlayerUnit playerUnit = GetComponent<PlayerUnit>();
+        PlayerUnit playerUnit = actor.GetComponent<PlayerUnit>();
         if (null != playerUnit)
         {
             playerUnit.SetAppearancePrefab(playerUnit.GetDefensePose());
         }
 
-        EnemyUnit enemyUnit = GetComponent<EnemyUnit>();
+        EnemyUnit enemyUnit = actor.GetComponent<EnemyUnit>();
         if (null != enemyUnit)
         {
             enemyUnit.SetAppearancePrefab(enemyUnit.GetDefensePose());
@@ -74,13 +74,13 @@ public class ActionCamera : MonoBehaviour
     public void AttackerReturnToStartLocation(GameObject actor)
     {
 
-        PlayerUnit playerUnit = GetComponent<PlayerUnit>();
+        PlayerUnit playerUnit = actor.GetComponent<PlayerUnit>();
         if (null != playerUnit)
         {
             playerUnit.SetAppearancePrefab(playerUnit.GetIdlePose());
         }
 
-        EnemyUnit enemyUnit = GetComponent<EnemyUnit>();
+        EnemyUnit enemyUnit = actor.GetComponent<EnemyUnit>();
         if (null != enemyUnit)
         {
             enemyUnit.SetAppearancePrefab(enemyUnit.GetIdlePose());
@@ -92,13 +92,13 @@ public class ActionCamera : MonoBehaviour
 
     public void DefenderReturnToStartLocation(GameObject actor, int index)
     {
-        PlayerUnit playerUnit = GetComponent<PlayerUnit>();
+        PlayerUnit playerUnit = actor.GetComponent<PlayerUnit>();
         if (null != playerUnit)
         {
             playerUnit.SetAppearancePrefab(playerUnit.GetIdlePose());
         }
 
-        EnemyUnit enemyUnit = GetComponent<EnemyUnit>();
+        EnemyUnit enemyUnit = actor.GetComponent<EnemyUnit>();
         if (null != enemyUnit)
         {
             enemyUnit.SetAppearancePrefab(enemyUnit.GetIdlePose());

@@ -17,11 +17,11 @@ public class PlayerPartyInstance
 
   public PlayerPartyInstance(PlayerParty scriptableObject, bool reset = true)
   {
-    // The cast makes this Unity's overloaded null check, so a destroyed asset also counts as
-    // missing. A missing asset returns early and leaves the name and all slots null.
-    if (!((UnityEngine.Object) scriptableObject != (UnityEngine.Object) null))
+    // Unity's overloaded null check also counts a destroyed asset as missing. A missing asset
+    // returns early and leaves the name and all slots null.
+    if (scriptableObject == null)
       return;
-    this.name = ((UnityEngine.Object) scriptableObject).name;
+    this.name = scriptableObject.name;
     this.playerBack = scriptableObject.GetPlayerBack();
     this.playerMid = scriptableObject.GetPlayerMid();
     this.playerFront = scriptableObject.GetPlayerFront();
@@ -39,14 +39,14 @@ public class PlayerPartyInstance
   /// </summary>
   public List<PlayerUnit> GetAllPlayersInOrder()
   {
-    List<PlayerUnit> playerUnitList = new List<PlayerUnit>();
-    if ((UnityEngine.Object) null != (UnityEngine.Object) this.playerBack)
-      playerUnitList.Add(this.playerBack?.GetCopy() as PlayerUnit);
-    if ((UnityEngine.Object) null != (UnityEngine.Object) this.playerMid)
-      playerUnitList.Add(this.playerMid?.GetCopy() as PlayerUnit);
-    if ((UnityEngine.Object) null != (UnityEngine.Object) this.playerFront)
-      playerUnitList.Add(this.playerFront?.GetCopy() as PlayerUnit);
-    return playerUnitList;
+    List<PlayerUnit> players = new List<PlayerUnit>();
+    if (null != this.playerBack)
+      players.Add(this.playerBack?.GetCopy() as PlayerUnit);
+    if (null != this.playerMid)
+      players.Add(this.playerMid?.GetCopy() as PlayerUnit);
+    if (null != this.playerFront)
+      players.Add(this.playerFront?.GetCopy() as PlayerUnit);
+    return players;
   }
 
   /// <summary>
@@ -55,16 +55,16 @@ public class PlayerPartyInstance
   /// </summary>
   public static PlayerPartyInstance GetNewFromPlayerList(List<PlayerUnit> units)
   {
-    PlayerPartyInstance fromPlayerList = new PlayerPartyInstance((PlayerParty) null);
+    PlayerPartyInstance party = new PlayerPartyInstance(null);
     if (units.Count > 3 || units.Count < 0)
-      Debug.LogError((object) ("Tryed to create a player aprty with " + (object) units.Count + " numer of units"));
+      Debug.LogError("Tryed to create a player aprty with " + units.Count + " numer of units");
     if (units.Count > 0)
-      fromPlayerList.playerBack = units[0];
+      party.playerBack = units[0];
     if (units.Count > 1)
-      fromPlayerList.playerMid = units[1];
+      party.playerMid = units[1];
     if (units.Count > 2)
-      fromPlayerList.playerFront = units[2];
-    return fromPlayerList;
+      party.playerFront = units[2];
+    return party;
   }
 
   /// <summary>
@@ -72,56 +72,56 @@ public class PlayerPartyInstance
   /// </summary>
   public string ToSimpleString(bool withDebug = false)
   {
-    string str1 = this.name + "\n";
-    if ((UnityEngine.Object) this.playerBack != (UnityEngine.Object) null)
+    string text = this.name + "\n";
+    if (this.playerBack != null)
     {
-      string str2 = str1 + this.playerBack.Getname() + " with " + (object) (this.playerBack.GetHPPercent() * 100f) + " % Health | ";
+      text += this.playerBack.Getname() + " with " + (this.playerBack.GetHPPercent() * 100f) + " % Health | ";
       if (withDebug)
-        str2 = str2 + " of base hp = " + (object) this.playerBack.GetBaseHP() + " of abso hp = " + (object) this.playerBack.GetAbsHP() + " and current " + (object) this.playerBack.GetHp();
-      str1 = str2 + "|\n";
+        text += " of base hp = " + this.playerBack.GetBaseHP() + " of abso hp = " + this.playerBack.GetAbsHP() + " and current " + this.playerBack.GetHp();
+      text += "|\n";
     }
-    if ((UnityEngine.Object) this.playerMid != (UnityEngine.Object) null)
+    if (this.playerMid != null)
     {
-      string str2 = str1 + this.playerMid.Getname() + " with " + (object) (this.playerMid.GetHPPercent() * 100f) + " % Health | ";
+      text += this.playerMid.Getname() + " with " + (this.playerMid.GetHPPercent() * 100f) + " % Health | ";
       if (withDebug)
-        str2 = str2 + " of base hp = " + (object) this.playerMid.GetBaseHP() + " of abso hp = " + (object) this.playerMid.GetAbsHP() + " and current " + (object) this.playerMid.GetHp();
-      str1 = str2 + "|\n";
+        text += " of base hp = " + this.playerMid.GetBaseHP() + " of abso hp = " + this.playerMid.GetAbsHP() + " and current " + this.playerMid.GetHp();
+      text += "|\n";
     }
-    if ((UnityEngine.Object) this.playerFront != (UnityEngine.Object) null)
+    if (this.playerFront != null)
     {
-      string str2 = str1 + this.playerFront.Getname() + " with " + (object) (this.playerFront.GetHPPercent() * 100f) + " % Health | ";
+      text += this.playerFront.Getname() + " with " + (this.playerFront.GetHPPercent() * 100f) + " % Health | ";
       if (withDebug)
-        str2 = str2 + " of base hp = " + (object) this.playerFront.GetBaseHP() + " of abso hp = " + (object) this.playerFront.GetAbsHP() + " and current " + (object) this.playerFront.GetHp();
-      str1 = str2 + "|\n";
+        text += " of base hp = " + this.playerFront.GetBaseHP() + " of abso hp = " + this.playerFront.GetAbsHP() + " and current " + this.playerFront.GetHp();
+      text += "|\n";
     }
     // When no occupied slot is alive, this replaces the text built so far. An all-empty party also
     // lands here and takes the count-zero message.
-    if (((UnityEngine.Object) this.playerBack == (UnityEngine.Object) null || this.playerBack.IsDead()) && ((UnityEngine.Object) this.playerMid == (UnityEngine.Object) null || this.playerMid.IsDead()) && ((UnityEngine.Object) this.playerFront == (UnityEngine.Object) null || this.playerFront.IsDead()))
+    if ((this.playerBack == null || this.playerBack.IsDead()) && (this.playerMid == null || this.playerMid.IsDead()) && (this.playerFront == null || this.playerFront.IsDead()))
     {
-      str1 = "the whole party of ";
-      int num = 0;
-      if ((UnityEngine.Object) this.playerBack != (UnityEngine.Object) null)
+      text = "the whole party of ";
+      int count = 0;
+      if (this.playerBack != null)
       {
-        ++num;
-        str1 = str1 + this.playerBack.Getname() + " ";
+        ++count;
+        text = text + this.playerBack.Getname() + " ";
       }
-      if ((UnityEngine.Object) this.playerMid != (UnityEngine.Object) null)
+      if (this.playerMid != null)
       {
-        ++num;
-        str1 = str1 + this.playerMid.Getname() + " ";
+        ++count;
+        text = text + this.playerMid.Getname() + " ";
       }
-      if ((UnityEngine.Object) this.playerFront != (UnityEngine.Object) null)
+      if (this.playerFront != null)
       {
-        ++num;
-        str1 = str1 + this.playerFront.Getname() + " ";
+        ++count;
+        text = text + this.playerFront.Getname() + " ";
       }
-      if (num == 0)
-        str1 += " None. All old waters Here";
-      else if (num == 1)
-        str1 += " is dead";
+      if (count == 0)
+        text += " None. All old waters Here";
+      else if (count == 1)
+        text += " is dead";
       else
-        str1 += " are dead";
+        text += " are dead";
     }
-    return str1;
+    return text;
   }
 }

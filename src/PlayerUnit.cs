@@ -100,7 +100,7 @@ public class PlayerUnit : ScriptableObject, IUnit
   /// Refills to full HP including item bonuses. For example, base 100 with items +10 and +5 gives
   /// 115.
   /// </summary>
-  public void ResetUnit() => this.p_hp = (double) this.GetAbsHP();
+  public void ResetUnit() => this.p_hp = this.GetAbsHP();
 
   public string Getname() => this.p_name;
 
@@ -111,7 +111,7 @@ public class PlayerUnit : ScriptableObject, IUnit
   public Skill GetSkillAtIndex(int index)
   {
     if (index < 0 || index >= this.GetNumSkills())
-      return (Skill) null;
+      return null;
     switch (index)
     {
       case 0:
@@ -123,7 +123,7 @@ public class PlayerUnit : ScriptableObject, IUnit
       case 3:
         return this.p_item2Prefab.Getskill2();
       default:
-        return (Skill) null;
+        return null;
     }
   }
 
@@ -146,7 +146,7 @@ public class PlayerUnit : ScriptableObject, IUnit
 
   public double GetTotalDamage()
   {
-    Debug.LogWarning((object) "currently total damage doesnt look at the equipment");
+    Debug.LogWarning("currently total damage doesnt look at the equipment");
     return this.GetBaseDamage();
   }
 
@@ -170,48 +170,48 @@ public class PlayerUnit : ScriptableObject, IUnit
   public float GetAbsHP()
   {
     float absHp = this.GetBaseHP();
-    foreach (Item allItem in this.GetAllItems())
-      absHp += allItem.GetHPModifier();
+    foreach (Item item in this.GetAllItems())
+      absHp += item.GetHPModifier();
     return absHp;
   }
 
   public float GetAbsSpeedModifier()
   {
     float speedModifier = this.GetBaseSpeedModifier();
-    foreach (Item allItem in this.GetAllItems())
-      speedModifier += allItem.GetSpeedModifier();
+    foreach (Item item in this.GetAllItems())
+      speedModifier += item.GetSpeedModifier();
     return speedModifier;
   }
 
   public float GetAbsDamageModifier()
   {
     float damageModifier = this.GetBaseDamageModifier();
-    foreach (Item allItem in this.GetAllItems())
-      damageModifier += allItem.GetDamageModifier();
+    foreach (Item item in this.GetAllItems())
+      damageModifier += item.GetDamageModifier();
     return damageModifier;
   }
 
   public float GetAbsAccuracyModifier()
   {
     float accuracyModifier = this.GetBaseAccuracyModifier();
-    foreach (Item allItem in this.GetAllItems())
-      accuracyModifier += allItem.GetAccuracyModifier();
+    foreach (Item item in this.GetAllItems())
+      accuracyModifier += item.GetAccuracyModifier();
     return accuracyModifier;
   }
 
   public float GetAbsDodgeModifier()
   {
     float absDodgeModifier = this.GetBaseDodgeModifier();
-    foreach (Item allItem in this.GetAllItems())
-      absDodgeModifier += allItem.GetDodgeModifier();
+    foreach (Item item in this.GetAllItems())
+      absDodgeModifier += item.GetDodgeModifier();
     return absDodgeModifier;
   }
 
   public float GetAbsProtModifier()
   {
     float absProtModifier = this.GetBaseProtModifier();
-    foreach (Item allItem in this.GetAllItems())
-      absProtModifier += allItem.GetProtModifier();
+    foreach (Item item in this.GetAllItems())
+      absProtModifier += item.GetProtModifier();
     return absProtModifier;
   }
 
@@ -220,16 +220,16 @@ public class PlayerUnit : ScriptableObject, IUnit
   /// </summary>
   public float ApplyDots()
   {
-    float num1 = 0.0f;
+    float totalDamage = 0.0f;
     int index = 0;
     while (index < this.currentDots.Count)
     {
       DoT currentDot = this.currentDots[index];
       if (currentDot.duration > 0)
       {
-        Debug.LogError((object) ("applied " + (object) currentDot.damage + " dot to class"));
+        Debug.LogError("applied " + currentDot.damage + " dot to class");
         this.TakeDamage(currentDot.damage);
-        num1 += currentDot.damage;
+        totalDamage += currentDot.damage;
         --currentDot.duration;
       }
       // A dot at zero or fewer turns is removed, and the index advances only when nothing was
@@ -240,13 +240,13 @@ public class PlayerUnit : ScriptableObject, IUnit
       else
         ++index;
     }
-    return num1;
+    return totalDamage;
   }
 
   /// <summary>
   /// Not clamped. Negative damage heals, and HP can go below zero or above full.
   /// </summary>
-  public void TakeDamage(float damage) => this.p_hp -= (double) damage;
+  public void TakeDamage(float damage) => this.p_hp -= damage;
 
   public bool IsDead() => this.p_hp <= 0.0;
 
@@ -254,7 +254,7 @@ public class PlayerUnit : ScriptableObject, IUnit
   /// Fraction of full HP including items. For example, 57.5 of 115 gives 0.5. Full HP of zero gives
   /// infinity or NaN, not an exception.
   /// </summary>
-  public float GetHPPercent() => (float) (this.p_hp / (double) this.GetAbsHP());
+  public float GetHPPercent() => (float) (this.p_hp / this.GetAbsHP());
 
   public bool IsPlayerUnit() => true;
 
@@ -297,7 +297,7 @@ public class PlayerUnit : ScriptableObject, IUnit
   /// </summary>
   public IUnit GetCopy()
   {
-    return (IUnit) this.Constructor(this.p_name, this.idlePose, this.attackPose, this.defensePose, this.deathPose, this.portrait, this.p_name, this.p_hp, this.p_maxHp, this.p_baseDamage, this.p_initiative, this.p_accuracy, this.p_dodgeModifier, this.p_baseDefenceModifier, this.p_item1Prefab, this.p_item2Prefab);
+    return this.Constructor(this.p_name, this.idlePose, this.attackPose, this.defensePose, this.deathPose, this.portrait, this.p_name, this.p_hp, this.p_maxHp, this.p_baseDamage, this.p_initiative, this.p_accuracy, this.p_dodgeModifier, this.p_baseDefenceModifier, this.p_item1Prefab, this.p_item2Prefab);
   }
 
   /// <summary>
@@ -305,6 +305,6 @@ public class PlayerUnit : ScriptableObject, IUnit
   /// </summary>
   public string GetPlayerStats()
   {
-    return "Health: " + (object) this.GetAbsHP() + "\nBase Damage: " + (object) this.GetAbsDamageModifier() + "\nSpeed: " + (object) this.GetAbsSpeedModifier() + "\nAccuracy: " + (object) this.GetAbsAccuracyModifier() + "\nDodge: " + (object) this.GetAbsDodgeModifier() + "\nProtection: " + (object) this.GetAbsProtModifier();
+    return "Health: " + this.GetAbsHP() + "\nBase Damage: " + this.GetAbsDamageModifier() + "\nSpeed: " + this.GetAbsSpeedModifier() + "\nAccuracy: " + this.GetAbsAccuracyModifier() + "\nDodge: " + this.GetAbsDodgeModifier() + "\nProtection: " + this.GetAbsProtModifier();
   }
 }

@@ -111,32 +111,31 @@ public class Skill : ScriptableObject
   /// </summary>
   public string ToStatsString()
   {
-    string str1 = "";
-    string str2 = str1 + "<b>" + this.name + "</b>\n";
+    string stats = "<b>" + this.name + "</b>\n";
     // The range runs from attachModifier to attachModifier plus possibleAttackModifier. For
     // example, 0.8 and 0.4 give "Deals 80% to 120%". A zero modifier prints no damage line.
-    if ((double) this.attachModifier > 0.0)
-      str2 = str2 + "<color=#ff9980>Deals " + (this.attachModifier * 100f).ToString("f0") + "% to " + ((this.attachModifier + this.possibleAttackModifier) * 100f).ToString("f0") + "%</color> of Hero Damage \n";
+    if (this.attachModifier > 0)
+      stats += "<color=#ff9980>Deals " + (this.attachModifier * 100f).ToString("f0") + "% to " + ((this.attachModifier + this.possibleAttackModifier) * 100f).ToString("f0") + "%</color> of Hero Damage \n";
     // Negative values heal. For example, -0.5 and -0.2 give "Heals for 50% to 70%".
-    if ((double) this.attachModifier < 0.0)
-      str2 = str2 + "<color=#00cc99>Heals for " + (this.attachModifier * -100f).ToString("f0") + "% to " + ((this.attachModifier + this.possibleAttackModifier) * -100f).ToString("f0") + "%</color> of Hero Damage \n";
-    string str3 = str2 + "Can hit from: <color=aqua>" + this.canAttackFrom.ToString() + "</color>\n" + "Can reach to: <color=#ff6600>" + this.canAttackTo.ToString() + "</color>\n";
+    if (this.attachModifier < 0)
+      stats += "<color=#00cc99>Heals for " + (this.attachModifier * -100f).ToString("f0") + "% to " + ((this.attachModifier + this.possibleAttackModifier) * -100f).ToString("f0") + "%</color> of Hero Damage \n";
+    stats += "Can hit from: <color=aqua>" + this.canAttackFrom.ToString() + "</color>\n" + "Can reach to: <color=#ff6600>" + this.canAttackTo.ToString() + "</color>\n";
     // A positive distance pushes and a negative one pulls.
     if (this.pushDistance > 0)
-      str3 = str3 + "pushes " + (object) this.pushDistance + " slots \n";
+      stats += "pushes " + this.pushDistance + " slots \n";
     if (this.pushDistance < 0)
-      str3 = str3 + "pulls " + (object) (this.pushDistance * -1) + " slots towards you\n";
+      stats += "pulls " + (this.pushDistance * -1) + " slots towards you\n";
     // Radius r covers 2r+1 units, so the default of 1 gives 3. A negative radius still prints.
     if (this.aoeRadius != 0)
-      str3 = str3 + "has a radius of " + (object) this.aoeRadius + " to hit up to " + (object) (this.aoeRadius * 2 + 1) + " units\n";
+      stats += "has a radius of " + this.aoeRadius + " to hit up to " + (this.aoeRadius * 2 + 1) + " units\n";
     // DoT lines appear only when both turns and modifier are nonzero.
-    if (this.dotTurns != 0 && (double) this.dotDamageModifier > 0.0)
-      str3 = str3 + "Deals " + this.dotDamageModifier.ToString("f1") + " damage for " + (object) this.dotTurns + " turns\n";
-    if (this.dotTurns != 0 && (double) this.dotDamageModifier < 0.0)
-      str3 = str3 + "Heals for " + (this.dotDamageModifier * -1f).ToString("f1") + " HP for " + (object) this.dotTurns + " turns\n";
+    if (this.dotTurns != 0 && this.dotDamageModifier > 0)
+      stats += "Deals " + this.dotDamageModifier.ToString("f1") + " damage for " + this.dotTurns + " turns\n";
+    if (this.dotTurns != 0 && this.dotDamageModifier < 0)
+      stats += "Heals for " + (this.dotDamageModifier * -1f).ToString("f1") + " HP for " + this.dotTurns + " turns\n";
     // Has no trailing newline, so it must stay the last line. The default of 0.1 prints "10%".
-    if ((double) this.critChance > 0.0)
-      str3 = str3 + "crit chance: " + (this.critChance * 100f).ToString("f0") + "%";
-    return str3;
+    if (this.critChance > 0)
+      stats += "crit chance: " + (this.critChance * 100f).ToString("f0") + "%";
+    return stats;
   }
 }

@@ -49,7 +49,7 @@ namespace Spine.Unity.Examples
       // each call creates a new Material.
       RegionAttachment region = applyPMA ? AttachmentRegionExtensions.ToRegionAttachmentPMAClone(sprite, shader, TextureFormat.RGBA32, false, rotation: rotation) : AttachmentRegionExtensions.ToRegionAttachment(sprite, new Material(shader), rotation);
       // Sets the attachment on this skeleton instance only, not on the shared skeleton data.
-      skeleton.FindSlot(slotName).Attachment = (Attachment) region;
+      skeleton.FindSlot(slotName).Attachment = region;
       return region;
     }
 
@@ -70,7 +70,7 @@ namespace Spine.Unity.Examples
       if (skinName != "")
         skin = skeletonData.FindSkin(skinName);
       // Registered under the region's own name, which is what the skin lookup uses.
-      skin.AddAttachment(index, region.Name, (Attachment) region);
+      skin.AddAttachment(index, region.Name, region);
       return region;
     }
   }

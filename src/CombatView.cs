@@ -193,8 +193,6 @@ public class CombatView : MonoBehaviour
     /// </summary>
     private void PlaceCharacter(UnitSlot slot)
     {
-        CombatState state = combatState;
-
         if (slot != null)
         {
             UnityEngine.GameObject unitInstace = null;
@@ -220,7 +218,7 @@ public class CombatView : MonoBehaviour
                 // The health bar must be placed before this so GetComponentInChildren can find it.
                 slot.Initialize(combatModel, this, clickableInstance, unitInstace, VFXHolderInstance, clickableInstance.GetComponentInChildren<HealthBar>(), clickableInstance.GetComponent<Button>());
                 SetLayers(slot);
-                UpdateUnitHandSlots(slot, state, unitInstace);
+                UpdateUnitHandSlots(slot, combatState, unitInstace);
             }
         }
         else
@@ -248,13 +246,11 @@ public class CombatView : MonoBehaviour
                         // The new object is created under the clickable at the clickable's
                         // position, then stored as the slot's visual instance.
                         UnityEngine.Transform clickableTransform = slot.GetInstance().transform;
-                        UnityEngine.Transform parent = clickableTransform;
 
-                        UnityEngine.GameObject clickableInstance = (UnityEngine.GameObject)
-                            UnityEngine.GameObject.Instantiate(slot.Prefab, parent);
-                        clickableInstance.transform.position = clickableTransform.position;
+                        UnityEngine.GameObject newVisualInstance = UnityEngine.GameObject.Instantiate(slot.Prefab, clickableTransform);
+                        newVisualInstance.transform.position = clickableTransform.position;
 
-                        slot.UpdateInstance(clickableInstance);
+                        slot.UpdateInstance(newVisualInstance);
                         SetLayers(slot);
                         visualInstance = slot.GetVisualInstance();
                     }
@@ -294,10 +290,10 @@ public class CombatView : MonoBehaviour
     void SetUpInstance(UnitSlot slot, out UnityEngine.GameObject visualUnitInstace,
         out UnityEngine.GameObject VFXHolderInstance, out UnityEngine.GameObject clickableInstance, UnityEngine.Vector2 position)
     {
-        clickableInstance = (UnityEngine.GameObject) Instantiate(ClickablePrefab, new Vector3(position.x, position.y),
+        clickableInstance = Instantiate(ClickablePrefab, new Vector3(position.x, position.y),
             Quaternion.Euler(0, 0, 0), this.transform);  //here we set up a clickable for every unitslot with a position
 
-        visualUnitInstace = (UnityEngine.GameObject) Instantiate(slot.Prefab, new Vector3(position.x, position.y),
+        visualUnitInstace = Instantiate(slot.Prefab, new Vector3(position.x, position.y),
             Quaternion.Euler(0, 0, 0), clickableInstance.transform);           //here we place the actual unit
 
         visualUnitInstace.transform.SetParent(clickableInstance.transform);
@@ -351,7 +347,7 @@ public class CombatView : MonoBehaviour
 
     private void PlaceHealthBar(UnitSlot slot, UnityEngine.GameObject parentObject)
     {
-        UnityEngine.GameObject healthBar = (UnityEngine.GameObject)Instantiate(HealthBarPrefab, new Vector3(0, 0, 0),
+        UnityEngine.GameObject healthBar = Instantiate(HealthBarPrefab, new Vector3(0, 0, 0),
             Quaternion.Euler(0, 0, 0), parentObject.transform);
         healthBar.transform.localPosition = new Vector3(0, healthbarHeight, 0);
         // Scale 100 suits the canvas-sized clickable parent.

@@ -225,8 +225,7 @@ public class CombatState : IGameState
     {
         // The sign gives the step direction: a push of -2 from 5 swaps 5 with 4, then 4 with 3. A
         // distance of 0 skips the loop.
-        int moveDirection = (int)pushDistance;
-        moveDirection = System.Math.Sign(moveDirection);
+        int moveDirection = System.Math.Sign(pushDistance);
         int guardCounter = 0;
 
         for (int i = 0; i != pushDistance; i += moveDirection)

@@ -181,8 +181,7 @@ public class CombatView : MonoBehaviour
             if (healthBar != null)
             {
 
-                float percent = unitSlot.unit.GetHPPercent();
-                healthBar.SetFillPercentage(percent);
+                healthBar.SetFillPercentage(unitSlot.unit.GetHPPercent());
             }
         }
     }

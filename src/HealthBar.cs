@@ -36,8 +36,7 @@ public class HealthBar : MonoBehaviour
     Image GetMyFillImage(Transform baseTransform)
     {
         Image fillImage = null;
-        string k = "FillImage";
-        if (baseTransform.tag == k)
+        if (baseTransform.tag == "FillImage")
             fillImage = baseTransform.GetComponent<Image>();
         else
         {

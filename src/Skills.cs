@@ -269,8 +269,7 @@ public class Skills : MonoBehaviour
         }
 
         // The damage is saved on the communicator for the target button to apply when clicked.
-        float dmg = 50f;
-        canvas.GetComponent<ButtonCommunicator>().damage = dmg;
+        canvas.GetComponent<ButtonCommunicator>().damage = 50f;
 
         // A hero whose turn it is while standing in its own slot1pos has every target turned off
         // again, so this skill cannot be used from that slot.
@@ -477,8 +476,7 @@ public class Skills : MonoBehaviour
             E5.GetComponent<Button>().interactable = true;
         }
 
-        float dmg = 30f;
-        canvas.GetComponent<ButtonCommunicator>().damage = dmg;
+        canvas.GetComponent<ButtonCommunicator>().damage = 30f;
 
         // The slot2pos and slot3pos checks both turn off all targets, so the acting hero cannot
         // use this skill from either of those slots.
@@ -549,8 +547,7 @@ public class Skills : MonoBehaviour
         E3.GetComponent<Button>().interactable = false;
         E4.GetComponent<Button>().interactable = false;
         E5.GetComponent<Button>().interactable = false;
-        float dmg = -20f;
-        canvas.GetComponent<ButtonCommunicator>().damage = dmg;
+        canvas.GetComponent<ButtonCommunicator>().damage = -20f;
     }
 
     /// <summary>

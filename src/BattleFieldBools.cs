@@ -45,81 +45,81 @@ public class BattleFieldBools
         //these are the strings that build up the visualisation in textform
         string start = "|";
         string delimiter = ", ";
-        string direction = "X";
-        string notdirection = "_";
+        string setMark = "X";
+        string unsetMark = "_";
 
 
         returnString += start;
         if (PlayerBack)
         {
-            returnString += direction;
+            returnString += setMark;
         }
         else
         {
-            returnString += notdirection;
+            returnString += unsetMark;
         }
         returnString += delimiter;
         if (PlayerMid)
         {
-            returnString += direction;
+            returnString += setMark;
         }
         else
         {
-            returnString += notdirection;
+            returnString += unsetMark;
         }
         returnString += delimiter;
         if (PlayerFront)
         {
-            returnString += direction;
+            returnString += setMark;
         }
         else
         {
-            returnString += notdirection;
+            returnString += unsetMark;
         }
         returnString += delimiter;
         if (Enemy1)
         {
-            returnString += direction;
+            returnString += setMark;
         }
         else
         {
-            returnString += notdirection;
+            returnString += unsetMark;
         }
         returnString += delimiter;
         if (Enemy2)
         {
-            returnString += direction;
+            returnString += setMark;
         }
         else
         {
-            returnString += notdirection;
+            returnString += unsetMark;
         }
         returnString += delimiter;
         if (Enemy3)
         {
-            returnString += direction;
+            returnString += setMark;
         }
         else
         {
-            returnString += notdirection;
+            returnString += unsetMark;
         }
         returnString += delimiter;
         if (Enemy4)
         {
-            returnString += direction;
+            returnString += setMark;
         }
         else
         {
-            returnString += notdirection;
+            returnString += unsetMark;
         }
         returnString += delimiter;
         if (Enemy5)
         {
-            returnString += direction;
+            returnString += setMark;
         }
         else
         {
-            returnString += notdirection;
+            returnString += unsetMark;
         }
         returnString += delimiter;
         returnString += start;

@@ -66,12 +66,12 @@ public class CombatModel : MonoBehaviour
         GetComponent<CombatInput>().Initialize(this);
         UpdateRoundHighlighting();
 
-        string a = "Turnorder: \n";
+        string turnOrderText = "Turnorder: \n";
         foreach (int i in combatState.GetTurnOrder())
         {
-            a = a + i + ", " ;
+            turnOrderText = turnOrderText + i + ", " ;
         }
-        Debug.Log(a);
+        Debug.Log(turnOrderText);
 
         // The first unit in turn order may be an enemy, so its move is played right after setup.
         checkForEnemyAction();

@@ -197,11 +197,11 @@ public class CombatState : IGameState
     public bool IsReadyToAttack()
     {
         // The & evaluates both flags with no short-circuit; both are already computed here anyway.
-        bool valid1 = GetCurrentBattleField().IsPosWithinMe(attackerPos);
+        bool attackerOnField = GetCurrentBattleField().IsPosWithinMe(attackerPos);
         if (GetSelectedAttacker() != null)
         {
-            bool valid3 = GetSelectedAttacker().IsSkillIndexValid(skillIndex);
-            return valid1 & valid3;
+            bool skillValid = GetSelectedAttacker().IsSkillIndexValid(skillIndex);
+            return attackerOnField & skillValid;
         }
         return false;
     }

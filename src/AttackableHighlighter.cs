@@ -27,7 +27,7 @@ internal class AttackableHighlighter : MessageRecieverBase
         }
         CombatView cw = gameObject.GetComponentInParent<CombatView>();
         // Only positions 0..7 are checked, matching the eight slots of BattleFieldBools.
-        for (int i = 0; i < 8; i++)
+        for (int i = 0; i < CombatView.MaxNumUnits; i++)
         {
             if (((Message.Attackable)message).GetAttackable().ValueForPos(i) && cw.AmIUnitAtPos(gameObject, i))
             {

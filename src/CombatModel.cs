@@ -374,7 +374,7 @@ public class CombatModel : MonoBehaviour
             BattleField field = combatState.GetCurrentBattleField();
             // Checks positions 0 to 7; IsPosWithinMe filters out those with no alive unit, so
             // higher positions never qualify.
-            for (int j = 0; j < 8; j++)
+            for (int j = 0; j < CombatView.MaxNumUnits; j++)
             {
                 if (bools.ValueForPos(j) && field.IsPosWithinMe(j))
                 {

@@ -14,7 +14,7 @@ public class CombatView : MonoBehaviour
     /// Layout assumes at most 3 player and 5 enemy positions; indices 0 to 2 are players, 3 to 7
     /// enemies.
     /// </summary>
-    const int MaxNumUnits = 8;
+    public const int MaxNumUnits = 8;
     const int MaxNumPlayers = 3;
     const int MaxNumEnemys = 5;
     [SerializeField] Image Skill1Image;
